@@ -155,7 +155,7 @@ public class LevelSelectionHandler : MonoBehaviour {
 	public void UnlockAllLevelsSuccess()
 	{
 		// Granting all levels also sets the star total to 26, which is above both theme star
-		// thresholds (more than 15 and more than 25).
+		// thresholds (15 and 25).
 		StaticVariables.TotalStarCount = 26;
 		StaticVariables.LevelUnlockedState = 10;
 		StaticVariables.unlockedTotalLevels = 1;
@@ -313,9 +313,8 @@ public class LevelSelectionHandler : MonoBehaviour {
 	
 	void PurchaseThemes () {
 
-		// Strictly more than 15 stars are required, although the description shown asks for 15.
-		// The same applies to 25 below.
-		if (StaticVariables.m_iCurrentTheme == 2 && StaticVariables.TotalStarCount > 15) {
+		// 15 stars open theme 2 and 25 open theme 3, as the descriptions shown ask.
+		if (StaticVariables.m_iCurrentTheme == 2 && StaticVariables.TotalStarCount >= 15) {
 			string temp = PlayerPrefs.GetString (StaticVariables.str_Themeunlockedstatus);
 			char[] letters = temp.ToCharArray ();
 			letters [StaticVariables.m_iCurrentTheme - 1] = '1';
@@ -326,7 +325,7 @@ public class LevelSelectionHandler : MonoBehaviour {
 		} else {
 		}
 
-		if (StaticVariables.m_iCurrentTheme == 3 && StaticVariables.TotalStarCount > 25) {
+		if (StaticVariables.m_iCurrentTheme == 3 && StaticVariables.TotalStarCount >= 25) {
 			string temp = PlayerPrefs.GetString (StaticVariables.str_Themeunlockedstatus);
 			char[] letters = temp.ToCharArray ();
 			letters [StaticVariables.m_iCurrentTheme - 1] = '1';

@@ -207,6 +207,7 @@ public class MenuPageHandler : MonoBehaviour
 		// clicks during a transition do nothing until a coroutine sets a real state.
 		switch (StaticVariables.mMenuState) 
 		{
+		case e_MENU_STATE.Offer :
 		case e_MENU_STATE.Menu :
 			if (_btnName == "Play") 
 			{
@@ -821,9 +822,9 @@ public class MenuPageHandler : MonoBehaviour
 			str_UnlockedTheme += "" + str1[i];
 		}
 		PlayerPrefs.SetString(StaticVariables.str_Themeunlockedstatus, str_UnlockedTheme);
-		DisablePremiumBtn ();
 		// DisablePremiumBtn hides the button only when this key already exists when it is called.
 		PlayerPrefs.SetInt ("Themebought", 1);
+		DisablePremiumBtn ();
 
 	}
 

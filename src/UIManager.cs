@@ -301,7 +301,7 @@ public class UIManager : MonoBehaviour {
 				else if (_btnName == "UnlockAllLevels")
 				{
 					if (ExternalInterfaceHandler.Instance)
-						ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.UnlockAllLevels, OnInappSuccess);
+						ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.UnlockAllLevelsAndUpgrades, OnInappSuccess);
 				}
 				break;
 			case e_GAME_STATE.LevelComplete:
@@ -353,7 +353,7 @@ public class UIManager : MonoBehaviour {
 				else if (_btnName == "UnlockAllLevels")
 				{
 					if (ExternalInterfaceHandler.Instance)
-						ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.UnlockAllLevels, OnInappSuccess); 
+						ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.UnlockAllLevelsAndUpgrades, OnInappSuccess); 
 				}
 
 				break;
