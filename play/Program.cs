@@ -8,7 +8,16 @@ public static class Program
 {
 	public static void Main(string[] args)
 	{
-		Host.Launch(args.Length > 0 ? string.Join(" ", args) : "MenuScene");
+		string scene = args.Length > 0 ? string.Join(" ", args) : "MenuScene";
+		try
+		{
+			Host.Launch(scene);
+		}
+		catch (System.Collections.Generic.KeyNotFoundException)
+		{
+			Console.WriteLine("Unknown scene: " + scene);
+			Environment.Exit(1);
+		}
 		string line;
 		while ((line = Console.ReadLine()) != null)
 			Host.Execute(line);
