@@ -65,8 +65,7 @@ public static class Scenes
 	{
 		MenuPageHandler menu = Add<MenuPageHandler>("MenuPageHandler", null, m => m.obj_Store = StorePage(m.transform));
 		Hide(menu.WelcomeBonus, menu.RateFirst, menu.RateSecond, menu.Offerpage);
-		menu.obj_Settings.AddComponent<SettingsPageScript>();
-		Fill(menu.obj_Settings.GetComponent<SettingsPageScript>());
+		With<SettingsPageScript>(menu.obj_Settings);
 		Hide(menu.obj_Settings);
 		Add<MenuTitleAnimation>("MenuTitleAnimation", menu.transform);
 		foreach (string type in new[] { "UnlockAllGuns", "UnlockAllLevels", "DiscountPopup" })

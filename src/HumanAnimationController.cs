@@ -8,7 +8,8 @@ public class HumanAnimationController : MonoBehaviour
 	public float f_HealthVal;
 	public GameObject obj_HealthBar;
 
-	void OnEnable()
+	// Start, not OnEnable: a point's civilian comes on before its health is copied from LevelData.
+	void Start()
 	{
 		f_HealthVal = StaticVariables.m_iPeopleHealth;
 	}

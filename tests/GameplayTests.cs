@@ -147,6 +147,11 @@ public class GameplayTests
 		Kill(3);
 		Send("wait 3");
 		Assert.Equal(5, StaticVariables.LevelUnlockedState);
+		Assert.True(Shown("obj_Rate"));
+		Press("Yes");
+		Assert.True(AdsManager.Instance.IsRated);
+		Assert.False(Shown("obj_Rate"));
+		Assert.Equal(e_GAME_STATE.LevelComplete, StaticVariables.mGameState);
 	}
 
 	[Fact]
