@@ -148,7 +148,6 @@ namespace UnityEngine
     {
         internal static double now;
         public static int frameCount;
-        public static float time => (float)now;
         public static float deltaTime => GameLoop.Step;
     }
 

@@ -31,10 +31,8 @@ namespace UnityEngine
 
     public class LocalUser
     {
-        public bool authenticated;
         public void Authenticate(Action<bool> callback)
         {
-            authenticated = true;
             Debug.Log("Social: signed in the local player");
             callback(true);
         }
@@ -102,7 +100,7 @@ namespace UnityEngine.SceneManagement
             if (loading != null)
             {
                 if (loading.progress < 0.9f) loading.progress = Math.Min(0.9f, loading.progress + 0.3f);
-                else if (loading.allowSceneActivation) { pending = loading.scene; loading.progress = 1; loading.isDone = true; loading = null; }
+                else if (loading.allowSceneActivation) { pending = loading.scene; loading.progress = 1; loading = null; }
             }
             if (pending == null) return;
             string name = pending;

@@ -68,7 +68,6 @@ namespace UnityEngine
     public class AsyncOperation
     {
         public float progress;
-        public bool isDone;
         public bool allowSceneActivation = true;
         internal string scene;
     }
@@ -88,8 +87,8 @@ namespace UnityEngine
     {
         public float volume = 1;
         public AudioClip clip;
-        public bool loop, isPlaying;
-        public void Play() => isPlaying = true;
+        public bool loop;
+        public void Play() => Debug.Log("Music: " + clip + " at volume " + volume);
         public void PlayOneShot(AudioClip oneShot) => Debug.Log("Sound: " + oneShot + " at volume " + volume);
     }
 
