@@ -88,7 +88,8 @@ public static class Scenes
 	}
 
 	/// <summary>
-	/// A level of two points; the second is a KillCivilians point with its civilian.
+	/// A level of two points; the second is a KillCivilians point with its civilian. Level 10 is a boss
+	/// level: a zombie and the boss at the first point, the boss at the second.
 	/// </summary>
 	static void Gameplay()
 	{
@@ -104,11 +105,16 @@ public static class Scenes
 		LevelData level = Add<LevelData>("LevelData", null, l =>
 		{
 			l.i_TotalZombieTarget = 6;
-			l._levelDataAtPosition = new[] { Point(l, 1, zombie, null), Point(l, 2, zombie, civilian) };
+			l._levelDataAtPosition = StaticVariables.m_iCurrentLevel == 10
+				? new[] { Point(l, 1, zombie, null, ZombieFunctioningType.None, ZombieFunctioningType.Boss), Point(l, 2, zombie, null, ZombieFunctioningType.Boss) }
+				: new[] { Point(l, 1, zombie, null, ZombieFunctioningType.None), Point(l, 2, zombie, civilian, ZombieFunctioningType.None) };
 		});
+		// A boss level has no civilian.
+		civilian.gameObject.SetActive(civilian.transform.parent != null);
 		Hide(level.obj_Rain);
 		Add<FreezePowerUpScript>("FreezePowerUp");
-		Add<ZombieTriggerFail>("ZombieTriggerFail");
+		if (SceneManager.GetActiveScene().name == "Scene 3")
+			Add<ZombieTriggerFail>("ZombieTriggerFail");
 		UIManager ui = Add<UIManager>("UIManager", null, u =>
 		{
 			u.script_humanHealth = civilian;
@@ -147,7 +153,7 @@ public static class Scenes
 		rect.anchoredPosition3D = new Vector3(x, 100, 0);
 	}
 
-	static LevelDataAtPosition Point(LevelData level, int number, GameObject zombie, HumanAnimationController civilian)
+	static LevelDataAtPosition Point(LevelData level, int number, GameObject zombie, HumanAnimationController civilian, params ZombieFunctioningType[] zombies)
 	{
 		GameObject parent = Child("Point" + number, level.transform);
 		parent.SetActive(number == 1);
@@ -160,18 +166,17 @@ public static class Scenes
 		point._MoveWayPointForBoss = new GameObject[0];
 		if (civilian)
 			civilian.transform.SetParent(parent.transform);
-		ZombieGenerationPointController spawner = Add<ZombieGenerationPointController>("ZombiePoint", parent.transform, s =>
+		point._ZombiePoint = zombies.Select(type => Add<ZombieGenerationPointController>(type == ZombieFunctioningType.Boss ? "BossPoint" : "ZombiePoint", parent.transform, s =>
 		{
 			s.obj_ZombiePrefab = zombie;
-			s.mZombieCharacteristics = new ZombieCharacteristics { mPathFollowArray = new GameObject[0] };
+			s.mZombieCharacteristics = new ZombieCharacteristics { mPathFollowArray = new GameObject[0], mZombieFunctioningType = type };
 			if (civilian)
 			{
 				s.mZombieCharacteristics.mZombieGamePlayMode = ZombieGamePlayMode.KillCivilians;
 				s.mZombieCharacteristics.obj_Civilians = civilian.transform;
 			}
-		});
-		spawner.gameObject.SetActive(false);
-		point._ZombiePoint = new[] { spawner.gameObject };
+		}).gameObject).ToArray();
+		Hide(point._ZombiePoint);
 		return point;
 	}
 

@@ -15,6 +15,8 @@ public class FPSPlayer : MonoBehaviour
 	void Awake()
 	{
 		Instance = this;
+		// A level starts with no boss fight; its boss sets the flag when it comes on.
+		StaticVariables.sv_bBossFight = false;
 	}
 
 	/// <summary>

@@ -17,4 +17,4 @@ public enum eBUTTON_CALL_STATE
 
 public enum ZombieGamePlayMode { KillPlayer, KillCivilians }
 
-public enum ZombieFunctioningType { None }
+public enum ZombieFunctioningType { None, Boss }

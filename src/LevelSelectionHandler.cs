@@ -533,7 +533,6 @@ public class LevelSelectionHandler : MonoBehaviour {
 			} else if (_btnName == "Play") {
 				
 				SetSceneNameAndValues();
-				StarGivingCondition();
 				StartCoroutine (CloseThemeSelection (StaticVariables.f_DelayForButtonClick));
 				StartCoroutine (EntryAnimation (e_MENU_STATE.LevelSelection, 0f));
 				LevelsUnlockCheck();

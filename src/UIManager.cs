@@ -1137,7 +1137,7 @@ public class UIManager : MonoBehaviour {
 
 		if (StaticVariables.m_iCurrentLevel >= StaticVariables.LevelUnlockedState)
 		{
-			if (StaticVariables.LevelUnlockedState < StaticVariables.m_iTotalLevels)
+			if (StaticVariables.m_iCurrentLevel < StaticVariables.m_iTotalLevels)
 			{
 				StaticVariables.LevelUnlockedState = StaticVariables.m_iCurrentLevel + 1;
 			}

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A zombie, with the characteristics its spawner gave it.
+/// A zombie, with the characteristics its spawner gave it. The boss coming on starts the boss fight.
 /// </summary>
 public class ZombieController : MonoBehaviour
 {
@@ -13,5 +13,18 @@ public class ZombieController : MonoBehaviour
 	void OnEnable()
 	{
 		Instance = this;
+		if (_zombieCharacteristics.mZombieFunctioningType == ZombieFunctioningType.Boss)
+			StaticVariables.sv_bBossFight = true;
+	}
+
+	/// <summary>
+	/// The weapons' call when this zombie dies: the boss's death is marked before the kill is reported.
+	/// </summary>
+	public void OnZombieDead(float coinToAdd, bool isHeadShot)
+	{
+		if (_zombieCharacteristics.mZombieFunctioningType == ZombieFunctioningType.Boss)
+			StaticVariables.sv_bBossDead = true;
+		UIManager.Instance.OnZombieKilled(coinToAdd, isHeadShot);
+		Destroy(gameObject);
 	}
 }

@@ -8,9 +8,10 @@ public class GameplayTests
 {
 	static void Play(int level = 1, bool restart = false)
 	{
-		Start("Theme_1", restart);
+		Start("LoadingPage", restart);
+		StaticVariables.str_SceneToLoad = "Theme_1";
 		StaticVariables.m_iCurrentLevel = level;
-		Send("wait 1");
+		Send("wait 1.5");
 	}
 
 	static void Kill(int count, bool headShot = false)
@@ -82,8 +83,7 @@ public class GameplayTests
 	[Fact]
 	public void HeadShotsAreCappedAtTheTarget()
 	{
-		Play();
-		StaticVariables.sv_bBossFight = true;
+		Play(level: 10);
 		for (int i = 0; i < 8; i++)
 			Send("UIManager.OnZombieKilled 40 true");
 		Assert.Equal(6, UI.iHeadShotCount);
@@ -304,30 +304,35 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void P10_BossFightMovesOnEachKillAndEndsWithTheBoss()
+	public void P10_TheBossLevelMovesOnAtEachKillEndsWithTheBossAndTheNextLevelIsNormal()
 	{
-		Play();
-		StaticVariables.sv_bBossFight = true;
-		Kill(1);
-		Assert.Equal(1, LevelData.Instance.currentZombiePoint);
+		Play(level: 10);
+		Send("ZombieController.OnZombieDead 40 false", "wait 2");
 		Assert.Equal(LevelData.Instance._levelDataAtPosition[1]._MoveWayPointForPlayer[0].transform.position, FPSPlayer.Instance.transform.position);
-		StaticVariables.sv_bBossDead = true;
-		Kill(1);
-		Send("wait 4");
+		Send("ZombieController.OnZombieDead 40 false", "wait 5");
 		Assert.Equal(e_GAME_STATE.LevelComplete, StaticVariables.mGameState);
 		Assert.Equal("1", Text("txt_ZombieKilled"));
+
+		Send("UIManager.OnButtonClick Next", "wait 1.5", "LevelSelectionHandler.OnButtonClick Play", "wait 1", "LevelSelectionHandler.OnButtonClick 9",
+			"LevelSelectionHandler.OnButtonClick Play", "wait 1.5", "GunSelectionHandler.OnButtonClick Play", "wait 1.5");
+		Kill(2);
+		Assert.Equal(0, LevelData.Instance.currentZombiePoint);
+		Kill(1);
+		Assert.Equal(1, LevelData.Instance.currentZombiePoint);
 	}
 
 	[Fact]
-	public void P11_RetryAfterVideoClearsZombiesHealsAndTakesBackThePointsKills()
+	public void P11_AZombieAtTheSniperTriggerFailsTheLevelAndTheVideoRetriesThePoint()
 	{
-		Play();
+		Start("LevelSelectionScene");
+		Send("wait 1", "LevelSelectionHandler.OnButtonClick Play", "wait 1", "LevelSelectionHandler.OnButtonClick 1500", "wait 2.5");
 		Kill(3);
 		Send("UIManager.OnZombieKilled 40 false", "FPSPlayer.HealPlayerAfterVideo 20 false");
 		ZombieController old = ZombieController.Instance;
-		StaticVariables.i_SelectedGun = 2;
-		StaticVariables.Gun2_ammo = 7;
-		Send("LevelData.OnRetryAfterVideo", "wait 1");
+		StaticVariables.Gun6_ammo = 7;
+		Send("ZombieTriggerFail.OnZombieReachedTrigger", "wait 0.5");
+		Assert.True(Shown("obj_WatchAds"));
+		Press("WatchVideo");
 		Assert.False(old);
 		Assert.True(ZombieController.Instance);
 		Assert.Equal(200, FPSPlayer.Instance.hitPoints);
@@ -336,5 +341,6 @@ public class GameplayTests
 		Assert.Equal(0, UI.iZombieKilledInPosition);
 		Assert.Equal(7, FPSPlayer.Instance.WeaponBehaviorComponent.ammo);
 		Assert.Equal(e_GAME_STATE.GamePlay, StaticVariables.mGameState);
+		Assert.False(StaticVariables.sv_snipeTriggerFail);
 	}
 }

@@ -106,6 +106,25 @@ public class LevelSelectionTests
 	}
 
 	[Fact]
+	public void AfterTheSniperLevelNoLevelPastTheTenthIsSavedAndTheLevelPageOpens()
+	{
+		OpenThemes();
+		Press("Play");
+		Press("1500");
+		Send("wait 1");
+		for (int kill = 0; kill < 6; kill++)
+			Send("UIManager.OnZombieKilled 40 false", "wait 2");
+		Send("wait 3", "UIManager.OnButtonClick Next", "wait 1.5");
+		Press("Play");
+		Assert.True(Shown("LeveleSlectionPage"));
+
+		OpenThemes(restart: true);
+		Assert.Equal(1, StaticVariables.LevelUnlockedState);
+		Press("Play");
+		Assert.True(Shown("LeveleSlectionPage"));
+	}
+
+	[Fact]
 	public void S4_StoreFromEitherPageReturnsToThatPage()
 	{
 		OpenThemes();

@@ -59,7 +59,7 @@ namespace UnityEngine
         public GameObject(string name = "GameObject")
         {
             this.name = name;
-            components.Add(new RectTransform { gameObject = this });
+            components.Add(new RectTransform { gameObject = this, name = name });
             GameLoop.objects.Add(this);
         }
 
