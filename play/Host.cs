@@ -65,7 +65,7 @@ public static class Host
 		type.IsEnum ? Enum.Parse(type, arg) : System.Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
 
 	/// <summary>
-	/// The scene's name, then each active object with its text, fill amount and interactable.
+	/// The scene's name, then each active object with its text, fill amount, interactable and x off 0.
 	/// </summary>
 	static void Show()
 	{
@@ -83,6 +83,10 @@ public static class Host
 			line += " fill=" + image.fillAmount.ToString("0.##", CultureInfo.InvariantCulture);
 		if (transform.GetComponent<Button>() is Button button)
 			line += " interactable=" + button.interactable;
+		RectTransform rect = (RectTransform)transform;
+		float x = rect.anchoredPosition3D.x != 0 ? rect.anchoredPosition3D.x : rect.localPosition.x;
+		if (x != 0)
+			line += " x=" + x.ToString("0.##", CultureInfo.InvariantCulture);
 		Console.WriteLine(line);
 		for (int i = 0; i < transform.childCount; i++)
 		{

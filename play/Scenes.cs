@@ -18,7 +18,7 @@ public static class Scenes
 		SceneManager.Register("LoadingPage", () => Add<LoadingPage>("LoadingPage"));
 		SceneManager.Register("MenuScene", Menu);
 		SceneManager.Register("LevelSelectionScene", LevelSelection);
-		SceneManager.Register("GunSelection", () => Add<GunSelectionHandler>("GunSelectionHandler"));
+		SceneManager.Register("GunSelection", GunSelection);
 		foreach (string name in new[] { "Theme_1", "Theme_2", "Theme_3", "Theme_4", "Theme_5", "Tutorial_1", "Scene 3" })
 			SceneManager.Register(name, Gameplay);
 	}
@@ -65,11 +65,14 @@ public static class Scenes
 	{
 		MenuPageHandler menu = Add<MenuPageHandler>("MenuPageHandler", null, m => m.obj_Store = StorePage(m.transform));
 		Hide(menu.WelcomeBonus, menu.RateFirst, menu.RateSecond, menu.Offerpage);
-		With<SettingsPageScript>(menu.obj_Settings);
+		Under(With<SettingsPageScript>(menu.obj_Settings).obj_Settings, menu.obj_SoundOn, menu.obj_SoundOff, menu.obj_MusicOn, menu.obj_MusicOff,
+			menu.obj_AutoBuyOn, menu.obj_AutoBuyOff, menu.obj_ControlsOn, menu.obj_ControlsOff);
+		Under(menu.obj_Settings, menu.txt_SettingsCoinStore);
+		Under(menu.obj_Store, menu.TitleStore, menu.txt_StoreCoinValuesStore, menu._StoreParent);
+		Under(menu.Offerpage, menu.OldCost, menu.NewCost, menu.TxtOfferContent);
 		Hide(menu.obj_Settings);
 		Add<MenuTitleAnimation>("MenuTitleAnimation", menu.transform);
-		foreach (string type in new[] { "UnlockAllGuns", "UnlockAllLevels", "DiscountPopup" })
-			Add<SpecialPopups>("SpecialPopup" + type, menu.transform, p => SetPopupType(p, type));
+		Add<SpecialPopups>("DiscountPopup", menu.transform, p => SetPopupType(p, "DiscountPopup"));
 	}
 
 	static void LevelSelection()
@@ -84,7 +87,20 @@ public static class Scenes
 		levels.ThemeImage = Blanks<Sprite>("ThemeImage", 5);
 		levels.StrThemeDiscription = Enumerable.Range(1, 5).Select(i => "Theme " + i + ": the city falls").ToArray();
 		With<SpecialPopups>(levels.UnlockAllLevels, p => SetPopupType(p, "UnlockAllLevels"));
+		Under(levels.ThemeSelectionPage, levels._PlayButton, levels._BuyButton, levels._DicriptionPage, levels.mtDiscription, levels.ThemeDisplayImg,
+			levels.LockImage, levels.mtStarcount);
+		Under(levels._BuyButton, levels._mtPremiumText);
+		Under(levels.LeveleSlectionPage, levels.btn_UnlockAllLevelsButton, levels.LevelDisplayImage, levels.SliderContent, levels._content,
+			levels.Star1, levels.Star2, levels.Star3, levels.Xp1, levels.Xp2, levels.Xp3, levels.MyGameTime, levels.MyTarget, levels.UnlockAllLevels);
+		Under(levels.obj_Store, levels.txt_CoinStore);
 		Hide(levels.LeveleSlectionPage, levels.ThemeSelectionPage, levels.UnlockAllLevels);
+	}
+
+	static void GunSelection()
+	{
+		GunSelectionHandler guns = Add<GunSelectionHandler>("GunSelectionHandler");
+		With<SpecialPopups>(guns.UnlockAllGuns, p => SetPopupType(p, "UnlockAllGuns"));
+		Hide(guns.UnlockAllGuns);
 	}
 
 	/// <summary>
@@ -133,6 +149,17 @@ public static class Scenes
 			pack.AddComponent<Button>();
 		}
 		ui.btn_DistractionPack.AddComponent<DistractionScript>();
+		Under(ui.obj_GamePlay, ui.obj_Map, ui.img_TargetZombieBar, ui.obj_FillBarStart, ui.Obj_FillbarEnd, ui.obj_ZombieTargetIndicator, ui.Obj_Target,
+			ui.Obj_Timer, ui.txt_HealthPackCount, ui.txt_SlMoPackCount, ui.txt_DistractionPackCount, ui.txt_grenadePackCount, ui.spr_HealthProgressBar,
+			ui.spr_HealthArmorProgressBar, ui.obj_Armor, ui.btn_HealthPack, ui.btn_SlMoPack, ui.btn_DistractionPack, ui.btn_grenadePack,
+			ui.btn_DirectionSwipe, ui.btn_Shoot, ui.btn_Grenade, ui.btn_Aim, ui.btn_Reload, ui.btn_Health, ui.btn_Freeze);
+		Under(ui.obj_Pause, ui.txt_CoinsPause, ui.obj_SoundOn, ui.obj_SoundOff, ui.obj_MusicOn, ui.obj_MusicOff, ui.obj_AutoBuyOn, ui.obj_AutoBuyOff,
+			ui.obj_ControlsOn, ui.obj_ControlsOff);
+		Under(ui.obj_WatchAds, ui.WatchVideoTimerImage, ui._UnlimitedBuyCost, ui._UnlimtedFreeResume);
+		Under(ui.obj_LevelCompleted, ui.UnlockAllLevelsBtnInLevelComplete, ui.txt_Coins_LevelWin);
+		Under(ui.obj_LevelFailed, ui.UnlockAllLevelsBtnInLevelFail, ui.txt_CoinsLevelFailed);
+		Under(ui.obj_Rate, ui._RateText);
+		Under(ui.obj_Share, ui._ShareText);
 		Hide(With<EnemyMapHandler>(ui.obj_Map).obj_Marker);
 		// The control templates: the right-hand set at the bottom right, the left-hand set at the bottom left.
 		GameObject[] right = { ui.Rft_DirectionSwipe, ui.Rft_Shoot, ui.Rft_Grenade, ui.Rft_Aim, ui.Rft_Reload, ui.Rft_Health, ui.Rft_Freeze };
@@ -223,6 +250,15 @@ public static class Scenes
 
 	static T[] Blanks<T>(string name, int count) where T : Object, new() =>
 		Enumerable.Range(1, count).Select(i => new T { name = name + i }).ToArray();
+
+	/// <summary>
+	/// Puts a page's pieces under the page, so they show only while it does.
+	/// </summary>
+	static void Under(GameObject page, params Object[] pieces)
+	{
+		foreach (Object piece in pieces)
+			(piece as GameObject ?? ((Component)piece).gameObject).transform.SetParent(page.transform);
+	}
 
 	static void Hide(params GameObject[] objects)
 	{

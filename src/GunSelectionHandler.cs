@@ -3,8 +3,8 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Gun selection screen: shows the coins, unlocks every gun, and leads on to the theme picked on the
-/// level page or back to that page.
+/// Gun selection screen: shows the coins and the unlock-all-guns offer, unlocks every gun, and leads on
+/// to the theme picked on the level page or back to that page.
 /// </summary>
 public class GunSelectionHandler : MonoBehaviour
 {
@@ -12,6 +12,7 @@ public class GunSelectionHandler : MonoBehaviour
 
 	public Text txt_Coins;
 	public GameObject btn_UnlockAllGuns;
+	public GameObject UnlockAllGuns;
 
 	void OnEnable()
 	{
@@ -19,6 +20,15 @@ public class GunSelectionHandler : MonoBehaviour
 		StaticVariables.mMenuState = e_MENU_STATE.GunSelection;
 		UpdateCoinData();
 		CheckForUnlockAllButton();
+		// The offer popup only runs while not every gun is unlocked, on every second entry.
+		if (PlayerPrefs.GetString(StaticVariables.str_GunsUnlocked) != "11111")
+			Invoke("ShowUnlockAllGunsPopup", 0.5f);
+	}
+
+	void ShowUnlockAllGunsPopup()
+	{
+		UnlockAllGuns.SetActive(StaticVariables.showUnlockAllGunsPopup);
+		StaticVariables.showUnlockAllGunsPopup = !StaticVariables.showUnlockAllGunsPopup;
 	}
 
 	void OnDisable()

@@ -35,7 +35,7 @@ public class GameplayTests
 		Assert.Equal(3, StaticVariables.m_iZombiesToKillInPoint);
 		Assert.Equal(100, StaticVariables.m_iPeopleHealth);
 		Assert.Equal(new Vector3(0, 0, 30), FPSPlayer.Instance.transform.position);
-		Assert.Equal("" + StaticVariables.CoinValue, Text("txt_CoinsPause"));
+		Assert.Equal("" + StaticVariables.CoinValue, UI.txt_CoinsPause.text);
 		Assert.Equal("5", Text("txt_HealthPackCount"));
 		Assert.Equal(e_GAME_STATE.GamePlay, StaticVariables.mGameState);
 		Assert.True(Shown("Zombie"));

@@ -159,18 +159,6 @@ public class LevelSelectionTests
 	}
 
 	[Fact]
-	public void UnlockAllLevelsPopupUnlocksThroughItsCallback()
-	{
-		OpenThemes();
-		Press("Play");
-		Press("Back");
-		Press("Play");
-		Send("SpecialPopups.OnExternalCallBack UnlockAllLevels");
-		Assert.False(Shown("UnlockAllLevels"));
-		Assert.Equal("Level 10", Text("Level10"));
-	}
-
-	[Fact]
 	public void S6_NextFromACompletedLevelOpensTheLevelPage()
 	{
 		Start("Theme_1");

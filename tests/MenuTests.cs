@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using static Session;
 
@@ -12,13 +13,15 @@ public class MenuTests
 
 	static string Press(string button) => Send("MenuPageHandler.OnButtonClick " + button, "wait 1");
 
+	static MenuPageHandler Menu => MenuPageHandler.Instance;
+
 	[Fact]
 	public void M1_MenuOpensWithCoinsRateAndSignInFromSavedState()
 	{
 		OpenMenu();
 		Assert.Equal(e_MENU_STATE.Menu, StaticVariables.mMenuState);
-		foreach (string label in new[] { "txt_StoreCoinValuesMenu", "txt_StoreCoinValuesStore", "txt_SettingsCoinStore" })
-			Assert.Equal("" + StaticVariables.CoinValue, Text(label));
+		foreach (Text label in new[] { Menu.txt_StoreCoinValuesMenu, Menu.txt_StoreCoinValuesStore, Menu.txt_SettingsCoinStore })
+			Assert.Equal("" + StaticVariables.CoinValue, label.text);
 		Assert.True(Shown("_rateButtton") && Shown("_BtnPremium") && Shown("_BtnUnlockAllLevelsAndGuns"));
 		Assert.Equal("Sign In", Text("txt_SignIn"));
 
@@ -244,19 +247,30 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M10_SpecialPopupsShowTheirPriceBuyAndCloseOnTheCallback()
+	public void M10_SpecialPopupsShowTheirPriceOnTheirScreensBuyAndUnlockThroughTheCallback()
 	{
 		OpenMenu();
 		PlayerPrefs.SetString("unlock_all_guns", "$1.99");
 		OpenMenu(restart: true);
-		Assert.Equal("$1.99", Text("SpecialPopupUnlockAllGuns"));
-		Assert.Equal("BUY", Text("SpecialPopupUnlockAllLevels"));
+		Assert.Equal("BUY", Assert.Single(Object.FindObjectsOfType<SpecialPopups>()).GetComponentInChildren<Text>().text);
+		Assert.Contains("product 2 not paid", Send("SpecialPopups.BuyProduct"));
+
+		Start("GunSelection", restart: true);
+		Send("wait 1");
+		Assert.False(Shown("UnlockAllGuns"));
+		Send("GunSelectionHandler.OnButtonClick Back", "wait 2", "LevelSelectionHandler.OnButtonClick Play", "wait 2");
+		Assert.Equal("$1.99", Text("UnlockAllGuns"));
 		Assert.Contains("product 1 not paid", Send("SpecialPopups.BuyProduct"));
+		Assert.NotEqual("11111", PlayerPrefs.GetString(StaticVariables.str_GunsUnlocked));
 		Send("SpecialPopups.OnExternalCallBack UnlockAllUpgrades");
-		Assert.False(Shown("SpecialPopupUnlockAllGuns"));
+		Assert.Equal("11111", PlayerPrefs.GetString(StaticVariables.str_GunsUnlocked));
+		Assert.False(Shown("UnlockAllGuns") || Shown("btn_UnlockAllGuns"));
+
+		Send("GunSelectionHandler.OnButtonClick Back", "wait 2");
+		Assert.Equal("BUY", Text("UnlockAllLevels"));
 		Assert.Contains("product 0 not paid", Send("SpecialPopups.BuyProduct"));
 		Send("SpecialPopups.OnExternalCallBack UnlockAllLevels");
-		Assert.False(Shown("SpecialPopupUnlockAllLevels"));
-		Assert.Contains("product 2 not paid", Send("SpecialPopups.BuyProduct"));
+		Assert.False(Shown("UnlockAllLevels"));
+		Assert.Equal("Level 10", Text("Level10"));
 	}
 }
