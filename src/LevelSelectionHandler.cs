@@ -129,7 +129,6 @@ public class LevelSelectionHandler : MonoBehaviour {
 		// Returning from gun selection goes straight to the level page and skips the theme page.
 		if (StaticVariables.mPreiviousMenuState == e_MENU_STATE.GunSelection) {
 			SetSceneNameAndValues ();
-			StarGivingCondition ();
 			StartCoroutine (CloseThemeSelection (StaticVariables.f_DelayForButtonClick));
 			StartCoroutine (EntryAnimation (e_MENU_STATE.LevelSelection, 0f));
 			LevelsUnlockCheck ();

@@ -106,7 +106,7 @@ public class LevelSelectionTests
 	}
 
 	[Fact]
-	public void AfterTheSniperLevelNoLevelPastTheTenthIsSavedAndTheLevelPageOpens()
+	public void AfterTheSniperLevelWonOrLeftNoLevelPastTheTenthIsSavedAndTheLevelPageOpens()
 	{
 		OpenThemes();
 		Press("Play");
@@ -121,6 +121,10 @@ public class LevelSelectionTests
 		OpenThemes(restart: true);
 		Assert.Equal(1, StaticVariables.LevelUnlockedState);
 		Press("Play");
+		Assert.True(Shown("LeveleSlectionPage"));
+
+		Press("1500");
+		Send("wait 1", "UIManager.OnButtonClick Pause", "wait 1", "UIManager.OnButtonClick Retry", "wait 2", "GunSelectionHandler.OnButtonClick Back", "wait 2");
 		Assert.True(Shown("LeveleSlectionPage"));
 	}
 
