@@ -118,15 +118,16 @@ public static class Scenes
 		With<PlayerNavmeshScript>(player.gameObject);
 		Add<SmoothMouseLook>("Camera", player.transform);
 		HumanAnimationController civilian = Add<HumanAnimationController>("Civilian");
+		bool boss = StaticVariables.m_iCurrentLevel == 10;
 		LevelData level = Add<LevelData>("LevelData", null, l =>
 		{
 			l.i_TotalZombieTarget = 6;
-			l._levelDataAtPosition = StaticVariables.m_iCurrentLevel == 10
+			l._levelDataAtPosition = boss
 				? new[] { Point(l, 1, zombie, null, ZombieFunctioningType.None, ZombieFunctioningType.Boss), Point(l, 2, zombie, null, ZombieFunctioningType.Boss) }
 				: new[] { Point(l, 1, zombie, null, ZombieFunctioningType.None), Point(l, 2, zombie, civilian, ZombieFunctioningType.None) };
 		});
 		// A boss level has no civilian.
-		civilian.gameObject.SetActive(civilian.transform.parent != null);
+		civilian.gameObject.SetActive(!boss);
 		Hide(level.obj_Rain);
 		Add<FreezePowerUpScript>("FreezePowerUp");
 		if (SceneManager.GetActiveScene().name == "Scene 3")

@@ -21,7 +21,7 @@ public class GunSelectionHandler : MonoBehaviour
 		UpdateCoinData();
 		CheckForUnlockAllButton();
 		// The offer popup only runs while not every gun is unlocked, on every second entry.
-		if (PlayerPrefs.GetString(StaticVariables.str_GunsUnlocked) != "11111")
+		if (!AllGunsUnlocked)
 			Invoke("ShowUnlockAllGunsPopup", 0.5f);
 	}
 
@@ -36,6 +36,8 @@ public class GunSelectionHandler : MonoBehaviour
 		Instance = null;
 	}
 
+	bool AllGunsUnlocked => PlayerPrefs.GetString(StaticVariables.str_GunsUnlocked) == "11111";
+
 	public void UpdateCoinData()
 	{
 		txt_Coins.text = string.Empty + StaticVariables.CoinValue;
@@ -49,7 +51,7 @@ public class GunSelectionHandler : MonoBehaviour
 
 	public void CheckForUnlockAllButton()
 	{
-		if (PlayerPrefs.GetString(StaticVariables.str_GunsUnlocked) == "11111")
+		if (AllGunsUnlocked)
 			btn_UnlockAllGuns.SetActive(false);
 	}
 
