@@ -141,6 +141,7 @@ public static class Scenes
 		});
 		With<PopUpAnimations>(ui.obj_Pause);
 		With<PopUpAnimations>(ui.obj_Rate);
+		With<PopUpAnimations>(ui.obj_Share);
 		ui.obj_HitMoneyParent.AddComponent<Image>();
 		foreach (GameObject popup in new[] { ui.obj_HitMoneyParent, ui.obj_AmmoBuyMoneyParent, ui.obj_BuyBulletsParent })
 			Child("Label", popup.transform).AddComponent<Text>();

@@ -163,9 +163,8 @@ public class LevelData : MonoBehaviour
             _smoothCamObj.maximumX = _smoothCamObj.gameObject.transform.eulerAngles.x + 85;
 
             _smoothCamObj.originalRotation = Quaternion.Euler(_smoothCamObj.gameObject.transform.eulerAngles.x, _smoothCamObj.gameObject.transform.eulerAngles.y, 0);
+            _smoothCamObj.enabled = true;
         }
-        // Sits outside the null check above, so it throws when no SmoothMouseLook is in the scene.
-        _smoothCamObj.enabled = true;
     }
 
 

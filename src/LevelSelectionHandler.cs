@@ -523,7 +523,6 @@ public class LevelSelectionHandler : MonoBehaviour {
 				// StoreStatus records which page opened the store, so CloseStore can restore
 				// ThemeSelection (1) or LevelSelection (2).
 				StoreStatus = 1;
-				StartCoroutine (CloseLevelSelection (StaticVariables.f_DelayForButtonClick));
 				
 				
 				obj_Store.GetComponent <StorePageHandler>().i_PageToOpen = 3;

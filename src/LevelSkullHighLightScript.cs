@@ -13,7 +13,7 @@ public class LevelSkullHighLightScript : MonoBehaviour {
 	{
 		// Loops a vertical punch forever from Start; changeAmount is the height and the whole
 		// cycle lasts twice totalTime.
-		iTween.PunchPosition(gameObject,iTween.Hash("y",changeAmount,"time",totalTime*2,"islocal",true,
+		iTween.PunchPosition(gameObject,iTween.Hash("y",changeAmount,"time",totalTime*2,"islocal",isLocal,
 			"delay",delayTime,"looptype",iTween.LoopType.loop));
 	}
 }

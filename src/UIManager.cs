@@ -1003,7 +1003,7 @@ public class UIManager : MonoBehaviour {
 			obj_Share.SetActive(true);
 			if (AdsManager.Instance.shareMessage != null)
 				_ShareText.text = "" + AdsManager.Instance.shareMessage;
-			StartCoroutine(obj_Rate.GetComponent<PopUpAnimations>().EntryAnimation(e_GAME_STATE.Share, 0.9f));
+			StartCoroutine(obj_Share.GetComponent<PopUpAnimations>().EntryAnimation(e_GAME_STATE.Share, 0.9f));
 		}
 	}
 
