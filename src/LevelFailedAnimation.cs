@@ -164,7 +164,6 @@ public class LevelFailedAnimation : MonoBehaviour
     public void OnWatchVideoFor2XRewardSuccess()
     {
         arr_ScalingObjects[arr_ScalingObjects.Length - 3].SetActive(false);
-        float amt = StaticVariables.CoinValue;
         // Adds the level's coins once more, so the total doubles; e.g. 40 earned becomes 80 on
         // screen and 40 extra in CoinValue.
         StaticVariables.CoinValue += UIManager.Instance.iCoinsAdded;
@@ -199,8 +198,8 @@ public class LevelFailedAnimation : MonoBehaviour
 
         // With zero kills this divides by zero and yields NaN or infinity; NaN fails every test
         // below, leaving iEarnedStar as before.
-        float value = ((float)correctHeadShot / (float)TotalKill);
-        value = (float)value * 100;
+        float value = (float)correctHeadShot / TotalKill;
+        value = value * 100;
 
         // Example: 7 headshots of 10 kills is 70 and gives 3 stars; 5 of 10 is 50 and gives 2; 4
         // of 10 gives 1.

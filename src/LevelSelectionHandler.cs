@@ -482,9 +482,9 @@ public class LevelSelectionHandler : MonoBehaviour {
 				StaticVariables.m_bIsTimerGamePlay=false; 
 				// Any other name is parsed as a level number, and a non-numeric name throws here.
 				// Values of 1000 or more are ignored.
-				int b = int.Parse (_btnName);
-				if (b < 1000) {
-					StaticVariables.m_iCurrentLevel = b;
+				int MenuLevel = int.Parse (_btnName);
+				if (MenuLevel < 1000) {
+					StaticVariables.m_iCurrentLevel = MenuLevel;
 					ChangeLevelNoColor ();
 					StarGivingCondition();
 					LevelImagesCHanging ();
@@ -684,10 +684,7 @@ public class LevelSelectionHandler : MonoBehaviour {
 
 		int idx = StaticVariables.LevelUnlockedState;
 
-		// Unused. The layout constants 1021 and 399 below stand in for the content size.
-		float contWidth = _content.rect.width;
-		float contHeight = _content.rect.height;
-
+		// The layout constants 1021 and 399 below stand in for the content size.
 		// Converts the last unlocked button's position into a 0..1 fraction of a 1021×399 area
 		// centred on 0. For x = 200: 200/1021+0.5 ≈ 0.696. LevelUnlockedState must be at least 1.
 		float anchoredPosX = arr_LevelsObjects [idx-1].GetComponent<RectTransform> ().anchoredPosition.x / 1021 + 0.5f;
@@ -724,11 +721,11 @@ public class LevelSelectionHandler : MonoBehaviour {
 
 		iTotalXp3 = TargetAmount * 100 * 10 / 100;
 
-		Xp1.text = iTotalXp1 + ("" + " XP").ToString ();
+		Xp1.text = iTotalXp1 + " XP";
 
-		Xp2.text = iTotalXp2 + ("" + " XP").ToString ();
+		Xp2.text = iTotalXp2 + " XP";
 
-		Xp3.text = iTotalXp3 + ("" + " XP").ToString ();
+		Xp3.text = iTotalXp3 + " XP";
 
 		// The key is the prefix followed by theme and level concatenated as text, so theme 1 level
 		// 11 and theme 11 level 1 would share the key "…111".

@@ -809,17 +809,17 @@ public class MenuPageHandler : MonoBehaviour
 	{
 		string str_UnlockedTheme = PlayerPrefs.GetString (StaticVariables.str_Themeunlockedstatus);
 
-		char[] str1= str_UnlockedTheme.ToCharArray ();
+		char[] letters= str_UnlockedTheme.ToCharArray ();
 
 		// Only indexes 3 and 4 are set. The other characters keep their saved values.
-		str1[3] = '1';
-		str1[4] = '1';
+		letters[3] = '1';
+		letters[4] = '1';
 
 		str_UnlockedTheme = "";
 
-		for(int i=0; i < str1.Length; i++)
+		for(int i=0; i < letters.Length; i++)
 		{
-			str_UnlockedTheme += "" + str1[i];
+			str_UnlockedTheme += "" + letters[i];
 		}
 		PlayerPrefs.SetString(StaticVariables.str_Themeunlockedstatus, str_UnlockedTheme);
 		// DisablePremiumBtn hides the button only when this key already exists when it is called.

@@ -533,16 +533,14 @@ public class UIManager : MonoBehaviour {
 	{
 		get
 		{
-			bool val, val1;
-			val = false;
-			val1 = false;
+			bool isGunsUnlocked = false, isLevelsUnlocked = false;
 
 			if (PlayerPrefs.GetString(StaticVariables.str_GunsUnlocked) == "11111")
-				val = true;
+				isGunsUnlocked = true;
 			if (StaticVariables.LevelUnlockedState == 10)
-				val1 = true;
+				isLevelsUnlocked = true;
 
-			if (val && val1)
+			if (isGunsUnlocked && isLevelsUnlocked)
 				return true;
 			else
 				return false;
@@ -551,7 +549,7 @@ public class UIManager : MonoBehaviour {
 
 	void OnHitShowEffect(int currencyToAdd)
 	{
-		StaticVariables.CoinValue = StaticVariables.CoinValue + (int)currencyToAdd;
+		StaticVariables.CoinValue = StaticVariables.CoinValue + currencyToAdd;
 		UpdateCoins();
 
 		// Each popup is a temporary copy of the hidden template, placed under this object and
@@ -614,7 +612,7 @@ public class UIManager : MonoBehaviour {
 			// Progress is killed / target, clamped to the range 0 to 1. The indicator is placed
 			// along the line between the start and end markers. For example, with start x 100, end
 			// x 500 and ratio 0.25, the indicator sits at 200.
-			float ratio = (float)((float)iTotalZombieKilled / (float)StaticVariables.m_iTotalZombiestoKill);
+			float ratio = (float)iTotalZombieKilled / StaticVariables.m_iTotalZombiestoKill;
 			if (ratio > 1)
 				ratio = 1;
 
@@ -716,8 +714,8 @@ public class UIManager : MonoBehaviour {
 			if (script_humanHealth)
 			{
 				script_humanHealth.f_HealthVal = StaticVariables.m_iPeopleHealth;
-				script_humanHealth.obj_HealthBar.transform.localScale = new Vector3((float)script_humanHealth.f_HealthVal /
-					(float)StaticVariables.m_iPeopleHealth, 1, 1);
+				script_humanHealth.obj_HealthBar.transform.localScale = new Vector3(script_humanHealth.f_HealthVal /
+					StaticVariables.m_iPeopleHealth, 1, 1);
 			}
 			StaticVariables.HealthPackCount = HealthCount;
 			UpdateCountOfPacks();
@@ -834,9 +832,7 @@ public class UIManager : MonoBehaviour {
 			// The flag is cleared on success, so a later automatic call does not show the "no
 			// cash" message.
 			isPurchaseFromButtonClick = false;
-			int Coins = StaticVariables.CoinValue;
-			Coins = Coins - StaticVariables.i_AmmoPurchaseCost;
-			StaticVariables.CoinValue = Coins;
+			StaticVariables.CoinValue = StaticVariables.CoinValue - StaticVariables.i_AmmoPurchaseCost;
 
 			switch (StaticVariables.i_SelectedGun)
 			{
@@ -1376,7 +1372,7 @@ public class UIManager : MonoBehaviour {
 				print("game play is different" + ZombieController.Instance._zombieCharacteristics.mZombieGamePlayMode);
 				HumanAnimationController Script_Human = ZombieController.Instance._zombieCharacteristics.obj_Civilians.GetComponent<HumanAnimationController>();
 				Script_Human.f_HealthVal = StaticVariables.m_iPeopleHealth;
-				Script_Human.obj_HealthBar.transform.localScale = new Vector3((float)Script_Human.f_HealthVal / (float)StaticVariables.m_iPeopleHealth, 1, 1);
+				Script_Human.obj_HealthBar.transform.localScale = new Vector3(Script_Human.f_HealthVal / StaticVariables.m_iPeopleHealth, 1, 1);
 			}
 		}
 		StaticVariables.mGameState = e_GAME_STATE.GamePlay;
