@@ -132,7 +132,7 @@ public class LevelSelectionHandler : MonoBehaviour {
 			StartCoroutine (CloseThemeSelection (StaticVariables.f_DelayForButtonClick));
 			StartCoroutine (EntryAnimation (e_MENU_STATE.LevelSelection, 0f));
 			LevelsUnlockCheck ();
-		} else if (StaticVariables.mPreviousGamstate==e_GAME_STATE.LevelComplete && StaticVariables.m_iCurrentLevel<10) {
+		} else if (StaticVariables.mPreviousGamstate==e_GAME_STATE.LevelComplete && StaticVariables.m_iCurrentLevel<StaticVariables.m_iTotalLevels) {
 			SetSceneNameAndValues ();
 			StarGivingCondition ();
 			StartCoroutine (CloseThemeSelection (StaticVariables.f_DelayForButtonClick));
@@ -156,7 +156,7 @@ public class LevelSelectionHandler : MonoBehaviour {
 		// Granting all levels also sets the star total to 26, which is above both theme star
 		// thresholds (15 and 25).
 		StaticVariables.TotalStarCount = 26;
-		StaticVariables.LevelUnlockedState = 10;
+		StaticVariables.LevelUnlockedState = StaticVariables.m_iTotalLevels;
 		StaticVariables.unlockedTotalLevels = 1;
 		SetVisibilityOfUnlockLevelsButton();
 	}

@@ -795,7 +795,7 @@ public class MenuPageHandler : MonoBehaviour
 	{
 		// Same level values that UnlockAllLevelsAndUpgrades writes.
 		StaticVariables.TotalStarCount = 26;
-		StaticVariables.LevelUnlockedState = 10;
+		StaticVariables.LevelUnlockedState = StaticVariables.m_iTotalLevels;
 		StaticVariables.unlockedTotalLevels = 1;
 	}
 
@@ -831,7 +831,7 @@ public class MenuPageHandler : MonoBehaviour
 	public void UnlockAllLevelsAndUpgrades()
 	{
 		StaticVariables.TotalStarCount = 26;
-		StaticVariables.LevelUnlockedState = 10;
+		StaticVariables.LevelUnlockedState = StaticVariables.m_iTotalLevels;
 		StaticVariables.unlockedTotalLevels = 1;
 
 		PlayerPrefs.SetString (StaticVariables.str_GunsUnlocked, "11111");
@@ -852,7 +852,7 @@ public class MenuPageHandler : MonoBehaviour
 				isGunsUnlocked = true;
 			}
 
-			if(StaticVariables.LevelUnlockedState == 10)
+			if(StaticVariables.LevelUnlockedState == StaticVariables.m_iTotalLevels)
 			{
 				isLevelsUnlocked = true;
 			}

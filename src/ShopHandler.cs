@@ -88,7 +88,7 @@ public class ShopHandler : MonoBehaviour
         }
 
         // Levels count as all unlocked only when LevelUnlockedState is 10.
-        if (StaticVariables.LevelUnlockedState == 10)
+        if (StaticVariables.LevelUnlockedState == StaticVariables.m_iTotalLevels)
         {
             isLevelUnlocked = true;
         }
@@ -222,7 +222,7 @@ public class ShopHandler : MonoBehaviour
                 // Sets the same values CheckForButtonVisibility tests, so the level unlock buttons
                 // hide right after purchase.
                 StaticVariables.TotalStarCount = 26;
-                StaticVariables.LevelUnlockedState = 10;
+                StaticVariables.LevelUnlockedState = StaticVariables.m_iTotalLevels;
 
                 StaticVariables.unlockedTotalLevels = 1;
                 break;
@@ -232,7 +232,7 @@ public class ShopHandler : MonoBehaviour
                 break;
             case eBUTTON_CALL_STATE.UnlockAllLevelsAndUpgrades:
                 StaticVariables.TotalStarCount = 26;
-                StaticVariables.LevelUnlockedState = 10;
+                StaticVariables.LevelUnlockedState = StaticVariables.m_iTotalLevels;
                 StaticVariables.unlockedTotalLevels = 1;
 
                 PlayerPrefs.SetString(StaticVariables.str_GunsUnlocked, "11111");

@@ -456,8 +456,8 @@ public class UIManager : MonoBehaviour {
 	{
 		StaticVariables.myXpCount += 100;
 		// The gloves bonus adds 50% of the raw value per glove level, and the result is then
-		// halved. Line 436 halves it again. For example, a raw value of 100 with GlovesSelected 2
-		// gives 100 * 2 * 0.5 = 100, then 50.
+		// halved. The next line halves it again. For example, a raw value of 100 with
+		// GlovesSelected 2 gives 100 * 2 * 0.5 = 100, then 50.
 		coinToAdd = coinToAdd * (1 + 0.5f * StaticVariables.GlovesSelected) * 0.5f;
 		coinToAdd = coinToAdd * 0.5f;
 		// Any payout above 200 is replaced by a random whole number from 150 to 199, because the
@@ -484,7 +484,7 @@ public class UIManager : MonoBehaviour {
 
 			// The delay of a quarter second lets the coin popup spawn first, so the two texts
 			// built from the same prefab do not appear at the same moment.
-			Invoke("OnHeadShot", 1 / 4f);
+			Invoke("OnHeadShot", 0.25f);
 		}
 		// The payout is truncated to int before it is added, so a value such as 12.5 counts as 12.
 		// A payout of 0 adds nothing and shows no popup.
@@ -537,7 +537,7 @@ public class UIManager : MonoBehaviour {
 
 			if (PlayerPrefs.GetString(StaticVariables.str_GunsUnlocked) == "11111")
 				isGunsUnlocked = true;
-			if (StaticVariables.LevelUnlockedState == 10)
+			if (StaticVariables.LevelUnlockedState == StaticVariables.m_iTotalLevels)
 				isLevelsUnlocked = true;
 
 			if (isGunsUnlocked && isLevelsUnlocked)
@@ -1326,8 +1326,8 @@ public class UIManager : MonoBehaviour {
 	/// </summary>
 	public void UnlockAllLevelsAndUpgrades()
 	{
-		StaticVariables.TotalStarCount = 13 * 2;
-		StaticVariables.LevelUnlockedState = 10;
+		StaticVariables.TotalStarCount = 26;
+		StaticVariables.LevelUnlockedState = StaticVariables.m_iTotalLevels;
 		StaticVariables.unlockedTotalLevels = 1;
 		PlayerPrefs.SetString(StaticVariables.str_GunsUnlocked, "11111");
 		PlayerPrefs.SetString(StaticVariables.str_SniperGunsUnlocked, "11111");
