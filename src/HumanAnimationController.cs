@@ -11,6 +11,6 @@ public class HumanAnimationController : MonoBehaviour
 	// Start, not OnEnable: a point's civilian comes on before its health is copied from LevelData.
 	void Start()
 	{
-		f_HealthVal = StaticVariables.m_iPeopleHealth;
+		f_HealthVal = StaticVariables.m_fPeopleHealth;
 	}
 }

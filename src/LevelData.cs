@@ -72,7 +72,7 @@ public class LevelData : MonoBehaviour
         // Reads index currentZombiePoint, which is 0 on scene start unless set beforehand, since
         // the field is hidden from the Inspector.
         StaticVariables.m_iZombiesToKillInPoint = _levelDataAtPosition[currentZombiePoint].i_ZombiesCount;
-        StaticVariables.m_iPeopleHealth = _levelDataAtPosition[currentZombiePoint].f_CiviliansHealth;
+        StaticVariables.m_fPeopleHealth = _levelDataAtPosition[currentZombiePoint].f_CiviliansHealth;
         // Needs at least one _ZombiePoint on the point, with a ZombieGenerationPointController on
         // the first entry, or this line throws before the player is placed or spawners are
         // activated.
@@ -206,7 +206,7 @@ public class LevelData : MonoBehaviour
         _levelDataAtPosition[currentZombiePoint - 1]._CharacterPoint.parent.gameObject.SetActive(false);
         _levelDataAtPosition[currentZombiePoint]._CharacterPoint.parent.gameObject.SetActive(true);
 
-        StaticVariables.m_iPeopleHealth = _levelDataAtPosition[currentZombiePoint].f_CiviliansHealth;
+        StaticVariables.m_fPeopleHealth = _levelDataAtPosition[currentZombiePoint].f_CiviliansHealth;
         // Needs the first _ZombiePoint of the new point to carry a
         // ZombieGenerationPointController; KillCivilians mode switches the UI to the
         // civilian-rescue buttons.
@@ -290,7 +290,7 @@ public class LevelDataAtPosition
     public int i_ZombiesCount;
 
     /// <summary>
-    /// Copied into StaticVariables.m_iPeopleHealth when this point becomes active.
+    /// Copied into StaticVariables.m_fPeopleHealth when this point becomes active.
     /// </summary>
     public float f_CiviliansHealth=100;
 

@@ -46,9 +46,9 @@ public static class StaticVariables
     /// </summary>
     public static int m_iZombiesToKillInPoint = 1;
     /// <summary>
-    /// Float despite the i_ prefix; LevelData copies f_CiviliansHealth of the current point here.
+    /// LevelData copies f_CiviliansHealth of the current point here.
     /// </summary>
-    public static float m_iPeopleHealth = 200f;
+    public static float m_fPeopleHealth = 200f;
 
     public static int m_iCurrentLevel = 1;
     public static int m_iCurrentTheme = 1;

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public class UIManager : MonoBehaviour {
 
 	public static UIManager Instance;
-	[HeaderAttribute("Game Play:")]
+	[Header("Game Play:")]
 	public GameObject obj_Map;
 	public Image img_TargetZombieBar;
 	public GameObject obj_FillBarStart;
@@ -58,11 +58,11 @@ public class UIManager : MonoBehaviour {
 	public GameObject obj_Armor;
 	public HumanAnimationController script_humanHealth;
 
-	[HeaderAttribute("Pop Ups:")]
+	[Header("Pop Ups:")]
 	public GameObject obj_Instruction;
 	public GameObject obj_Share;
 	public GameObject obj_Rate;
-	[HeaderAttribute("Share Native")]
+	[Header("Share Native")]
 	public Text _RateText;
 	public Text _ShareText;
 	public GameObject obj_WatchAds;
@@ -81,7 +81,7 @@ public class UIManager : MonoBehaviour {
 	public Image _fadeImg;
 	float alphaVal;
 
-	[HeaderAttribute("Pause :")]
+	[Header("Pause :")]
 	public GameObject obj_Pause;
 	public GameObject obj_SoundOn;
 	public GameObject obj_SoundOff;
@@ -92,7 +92,7 @@ public class UIManager : MonoBehaviour {
 	public GameObject obj_ControlsOn;
 	public GameObject obj_ControlsOff;
 
-	[HeaderAttribute("Buttons:")]
+	[Header("Buttons:")]
 	public  GameObject btn_DirectionSwipe;
 	public  GameObject btn_Shoot;
 	public  GameObject btn_Grenade;
@@ -101,7 +101,7 @@ public class UIManager : MonoBehaviour {
 	public  GameObject btn_Health;
 	public  GameObject btn_Freeze;
 
-	[HeaderAttribute("Left:")]
+	[Header("Left:")]
 	public GameObject Lft_DirectionSwipe;
 	public GameObject Lft_Shoot;
 	public GameObject Lft_Grenade;
@@ -109,7 +109,7 @@ public class UIManager : MonoBehaviour {
 	public GameObject Lft_Reload;
 	public GameObject Lft_Health;
 	public GameObject Lft_Freeze;
-	[HeaderAttribute("Right:")]
+	[Header("Right:")]
 	public GameObject Rft_DirectionSwipe;
 	public GameObject Rft_Shoot;
 	public GameObject Rft_Grenade;
@@ -713,9 +713,9 @@ public class UIManager : MonoBehaviour {
 
 			if (script_humanHealth)
 			{
-				script_humanHealth.f_HealthVal = StaticVariables.m_iPeopleHealth;
+				script_humanHealth.f_HealthVal = StaticVariables.m_fPeopleHealth;
 				script_humanHealth.obj_HealthBar.transform.localScale = new Vector3(script_humanHealth.f_HealthVal /
-					StaticVariables.m_iPeopleHealth, 1, 1);
+					StaticVariables.m_fPeopleHealth, 1, 1);
 			}
 			StaticVariables.HealthPackCount = HealthCount;
 			UpdateCountOfPacks();
@@ -1371,8 +1371,8 @@ public class UIManager : MonoBehaviour {
 			{
 				print("game play is different" + ZombieController.Instance._zombieCharacteristics.mZombieGamePlayMode);
 				HumanAnimationController Script_Human = ZombieController.Instance._zombieCharacteristics.obj_Civilians.GetComponent<HumanAnimationController>();
-				Script_Human.f_HealthVal = StaticVariables.m_iPeopleHealth;
-				Script_Human.obj_HealthBar.transform.localScale = new Vector3(Script_Human.f_HealthVal / StaticVariables.m_iPeopleHealth, 1, 1);
+				Script_Human.f_HealthVal = StaticVariables.m_fPeopleHealth;
+				Script_Human.obj_HealthBar.transform.localScale = new Vector3(Script_Human.f_HealthVal / StaticVariables.m_fPeopleHealth, 1, 1);
 			}
 		}
 		StaticVariables.mGameState = e_GAME_STATE.GamePlay;

@@ -33,7 +33,7 @@ public class GameplayTests
 		Play();
 		Assert.Equal(6, StaticVariables.m_iTotalZombiestoKill);
 		Assert.Equal(3, StaticVariables.m_iZombiesToKillInPoint);
-		Assert.Equal(100, StaticVariables.m_iPeopleHealth);
+		Assert.Equal(100, StaticVariables.m_fPeopleHealth);
 		Assert.Equal(new Vector3(0, 0, 30), FPSPlayer.Instance.transform.position);
 		Assert.Equal("" + StaticVariables.CoinValue, UI.txt_CoinsPause.text);
 		Assert.Equal("5", Text("txt_HealthPackCount"));
